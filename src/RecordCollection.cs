@@ -77,6 +77,8 @@ namespace WeldeNix.RealMedia
 
         public void Add(Record record)
         {
+            // Reader and Writer share the stream, so append after the last record.
+            Writer.BaseStream.Seek(0, SeekOrigin.End);
             RecordDef.Encode(Writer, record, Format);
             Size++;
         }

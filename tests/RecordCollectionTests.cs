@@ -45,6 +45,7 @@ public class RecordCollectionTests
         RecordCollection records = new RecordCollection(new FormatDef { BigEndian = false }, Def, file);
         Record record = OnBytes(1, 9, 9, 9, 7, 1, 44, 0, 1, 17, 112).Read();
         records.Add(record);
+        records.Reset();
         records.AddRange(new Record[] { record, record });
         Assert.Equal(3, records.Count);
         foreach (Record r in records)
